@@ -1,0 +1,8 @@
+namespace Com.Google.Android.Gms.Common.Api{
+	/// <summary>
+	/// The constraint guarantees that every callback result exposes getStatus.
+	/// </summary>
+	public interface ResultCallback<R> where R : Result {
+		void onResult(R arg_Result_1);
+	}
+}

@@ -1,0 +1,5 @@
+namespace Com.Google.Android.Gms.Common.Api{
+	public interface Result {
+		Com.Google.Android.Gms.Common.Api.Status getStatus();
+	}
+}
