@@ -242,7 +242,6 @@ public class NetWorkManager : MonoBehaviour
     {
         SelreDexRest restManager = SelreDexRest.Instance;
         restManager.OnDaeriResponse -= Ack_Result;
-		_requestId = -1;
         switch ((NetWorkManager.Req_Type)id)
         {            
             case Req_Type.getGooglePlayLoad:

@@ -273,9 +273,9 @@ public class StageItemManager : MonoBehaviour
                     {
                         TotalnowStage += 1;
                         CurrentStageSetting();
-                        // After the increment, TotalnowStage as a string is the one-based key of
-                        // the stage at i + 1.
-                        switch (GameManager.Instance.m_WorldData.m_DicMissionType[TotalnowStage.ToString()])
+                        // The button at i + 1 is now the current stage; its key is its one-based
+                        // stage number, TotalnowStage + 1.
+                        switch (GameManager.Instance.m_WorldData.m_DicMissionType[(TotalnowStage + 1).ToString()])
                         {
                             case MissionType.OrderN:
                                 spritestr = "button0";
@@ -756,7 +756,7 @@ public class StageItemManager : MonoBehaviour
 
         string spritestr = string.Empty;
 
-        switch (GameManager.Instance.m_WorldData.m_DicMissionType[TotalnowStage.ToString()])
+        switch (GameManager.Instance.m_WorldData.m_DicMissionType[(TotalnowStage + 1).ToString()])
         {
             case MissionType.OrderN:
                 spritestr = "button0";
@@ -778,8 +778,8 @@ public class StageItemManager : MonoBehaviour
                 break;
         }
 
-        // Unlocks the newly reached button. The dictionary key is one-based, and TotalStage is
-        // zero-based, so this is the next stage's button.
+        // Unlocks the newly reached button with its own mission's sprite. The dictionary key is
+        // one-based and TotalStage is zero-based, so the key is TotalnowStage + 1.
         TotalStage[TotalnowStage].BGSetting(spritestr);
 
         arrivedeffect.transform.localPosition = Character.transform.localPosition + new Vector3(0, -10, 0);
