@@ -98,7 +98,8 @@ public class GameData
     /// <summary> 모든 값을 다시 저장한다 </summary>
     public void SaveData_PlayerPrefs()
     {
-        SecurityPlayerPrefs.SetInt("GamePalyFirst", GamePlayFirst ? 1 : 0);
+        // 저장은 첫 실행 설정 뒤에만 있다: 첫 실행 중의 값(백업 포함)이 첫 실행을 다시 켜지 않게 0
+        SecurityPlayerPrefs.SetInt("GamePalyFirst", 0);
         SecurityPlayerPrefs.SetInt("LoginChk", LoginChk ? 1 : 0);
         SecurityPlayerPrefs.SetInt("AdsFreeChk", AdsFreeChk ? 1 : 0);
         SecurityPlayerPrefs.SetInt("beforesupersale", BeforeSuperSale ? 1 : 0);

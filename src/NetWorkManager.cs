@@ -137,7 +137,11 @@ public class NetWorkManager : MonoBehaviour
         }
         if (GameManager.Instance.m_GameData.HotTimeDay != _currDay)
         {
-            // 날이 달라졌을때 초기화
+            // 날이 달라졌을때 초기화 (저장값과 메모리 모두)
+            GameManager.Instance.m_GameData.HotTimeDay = _currDay;
+            GameManager.Instance.m_GameData.HotTimeHour1 = false;
+            GameManager.Instance.m_GameData.HotTimeHour2 = false;
+            GameManager.Instance.m_GameData.HotTimeHour3 = false;
             SecurityPlayerPrefs.SetInt("HotTimeDay", _currDay);
             SecurityPlayerPrefs.SetInt("HotTimeHour1", 0);
             SecurityPlayerPrefs.SetInt("HotTimeHour2", 0);
