@@ -9,6 +9,5 @@ public enum ColorType
     Green,
     Blue,
     Purple,
-    Orange,
     Rnd
 }

@@ -1,13 +1,10 @@
-// Stand-in for DOTween (namespace DG.Tweening): transform tweens that EngineLoop steps each frame on
+// Stand-in for DOTween (namespace DG.Tweening): scale tweens that EngineLoop steps each frame on
 // the simulated clock, with linear easing.
-using System;
 using System.Collections.Generic;
 using UnityEngine;
 
 namespace DG.Tweening
 {
-    public delegate void TweenCallback();
-
     public static class DOTween
     {
         static List<Tweener> s_Tweens = new List<Tweener>();
@@ -36,31 +33,13 @@ namespace DG.Tweening
     {
         internal bool m_Done;
         internal Transform m_Target;
-        internal Func<Vector3> m_Get;
-        internal Action<Vector3> m_Set;
         internal Vector3 m_To;
         internal float m_Duration;
-        float m_Delay;
         float m_Elapsed;
         bool m_Begun;
         Vector3 m_From;
-        TweenCallback m_OnComplete;
 
-        public Tweener OnComplete(TweenCallback action)
-        {
-            m_OnComplete = action;
-            return this;
-        }
-
-        public Tweener SetDelay(float delay)
-        {
-            m_Delay = delay;
-            return this;
-        }
-
-        public void Kill() { m_Done = true; }
-
-        // 대상이 파괴되면 멈춘다; 시작 값은 지연이 끝날 때 읽는다
+        // 대상이 파괴되면 멈춘다; 시작 값은 첫 프레임에 읽는다
         internal void Step(float deltaTime)
         {
             if (m_Done)
@@ -71,29 +50,15 @@ namespace DG.Tweening
                 return;
             }
             m_Elapsed += deltaTime;
-            if (m_Elapsed < m_Delay)
-                return;
             if (!m_Begun)
             {
                 m_Begun = true;
-                m_From = m_Get();
+                m_From = m_Target.localScale;
             }
-            float t = m_Duration <= 0f ? 1f : Mathf.Clamp01((m_Elapsed - m_Delay) / m_Duration);
-            m_Set(Vector3.Lerp(m_From, m_To, t));
-            if (t < 1f)
-                return;
-            m_Done = true;
-            if (m_OnComplete != null)
-            {
-                try
-                {
-                    m_OnComplete();
-                }
-                catch (Exception e)
-                {
-                    EngineLoop.Report(e);
-                }
-            }
+            float t = m_Duration <= 0f ? 1f : Mathf.Clamp01(m_Elapsed / m_Duration);
+            m_Target.localScale = Vector3.Lerp(m_From, m_To, t);
+            if (t >= 1f)
+                m_Done = true;
         }
     }
 
@@ -101,27 +66,10 @@ namespace DG.Tweening
     {
         public static Tweener DOScale(this Transform target, float endValue, float duration)
         {
-            return Make(target, Vector3.one * endValue, duration, () => target.localScale, v => target.localScale = v);
-        }
-
-        public static Tweener DOMove(this Transform target, Vector3 endValue, float duration)
-        {
-            return Make(target, endValue, duration, () => target.position, v => target.position = v);
-        }
-
-        public static Tweener DOLocalMove(this Transform target, Vector3 endValue, float duration)
-        {
-            return Make(target, endValue, duration, () => target.localPosition, v => target.localPosition = v);
-        }
-
-        static Tweener Make(Transform target, Vector3 to, float duration, Func<Vector3> get, Action<Vector3> set)
-        {
             Tweener t = new Tweener();
             t.m_Target = target;
-            t.m_To = to;
+            t.m_To = Vector3.one * endValue;
             t.m_Duration = duration;
-            t.m_Get = get;
-            t.m_Set = set;
             return DOTween.Add(t);
         }
     }

@@ -7,34 +7,11 @@ public class UIWidget : MonoBehaviour
 {
     public enum Pivot
     {
-        TopLeft,
-        Top,
-        TopRight,
-        Left,
         Center,
-        Right,
-        BottomLeft,
-        Bottom,
-        BottomRight
+        BottomLeft
     }
 
     public Pivot rawPivot = Pivot.Center;
-    public Color color = Color.white;
-    public int width = 100;
-    public int height = 100;
-    public int depth;
-
-    public Pivot pivot
-    {
-        get { return rawPivot; }
-        set { rawPivot = value; }
-    }
-
-    public float alpha
-    {
-        get { return color.a; }
-        set { color.a = value; }
-    }
 }
 
 public class UISprite : UIWidget
@@ -48,11 +25,7 @@ public class UILabel : UIWidget
     public string text = "";
 }
 
-public class UIPanel : MonoBehaviour
-{
-    public float alpha = 1f;
-    public int depth;
-}
+public class UIPanel : MonoBehaviour { }
 
 public class UIButton : MonoBehaviour
 {
@@ -93,12 +66,6 @@ public class EventDelegate
         EventDelegate added = new EventDelegate(callback);
         list.Add(added);
         return added;
-    }
-
-    public static EventDelegate Set(List<EventDelegate> list, Callback callback)
-    {
-        list.Clear();
-        return Add(list, callback);
     }
 
     public static void Execute(List<EventDelegate> list)

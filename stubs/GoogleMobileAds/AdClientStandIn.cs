@@ -1,5 +1,5 @@
 // Stand-in for the mobile ads SDK's platform clients: a load reports OnAdLoaded at once,
-// nothing is ever shown, destroying only marks the client destroyed.
+// nothing is ever shown, destroying the banner only marks it destroyed.
 using System;
 using GoogleMobileAds.Api;
 
@@ -13,13 +13,10 @@ namespace GoogleMobileAds.Common
         public event EventHandler<EventArgs> OnAdClosed;
         public event EventHandler<EventArgs> OnAdLeavingApplication;
 
-        public string AdUnitId;
         public bool Loaded;
-        public bool Destroyed;
 
         public void CreateInterstitialAd(string adUnitId)
         {
-            AdUnitId = adUnitId;
         }
 
         public void LoadAd(AdRequest request)
@@ -40,7 +37,6 @@ namespace GoogleMobileAds.Common
 
         public void DestroyInterstitial()
         {
-            Destroyed = true;
         }
     }
 
@@ -52,18 +48,15 @@ namespace GoogleMobileAds.Common
         public event EventHandler<EventArgs> OnAdClosed;
         public event EventHandler<EventArgs> OnAdLeavingApplication;
 
-        public string AdUnitId;
         public bool Loaded;
         public bool Destroyed;
 
         public void CreateNativeExpressAdView(string adUnitId, AdSize adSize, AdPosition position)
         {
-            AdUnitId = adUnitId;
         }
 
         public void CreateNativeExpressAdView(string adUnitId, AdSize adSize, int x, int y)
         {
-            AdUnitId = adUnitId;
         }
 
         public void LoadAd(AdRequest request)

@@ -9,7 +9,6 @@ namespace GooglePlayGames
     {
         public static PlayGamesPlatform Instance = new PlayGamesPlatform();
 
-        public bool IsAuthenticated;
         /// <summary> (leaderboard id, score) in the order sent </summary>
         public List<KeyValuePair<string, long>> ReportedScores = new List<KeyValuePair<string, long>>();
         /// <summary> (achievement id, progress) in the order sent </summary>
@@ -17,7 +16,6 @@ namespace GooglePlayGames
 
         public void Authenticate(Action<bool> callback)
         {
-            IsAuthenticated = true;
             callback(true);
         }
 

@@ -9,8 +9,6 @@ namespace UnityEngine
     public class SpriteRenderer : Behaviour
     {
         public Sprite sprite;
-        public Color color = Color.white;
-        public int sortingOrder;
     }
 
     public struct AnimatorStateInfo
@@ -36,7 +34,7 @@ namespace UnityEngine
             return info;
         }
 
-        public void Play(string stateName, int layer = -1, float normalizedTime = 0f) { m_State = StringToHash(stateName); }
+        public void Play(string stateName) { m_State = StringToHash(stateName); }
 
         public void Play(int stateNameHash, int layer = -1, float normalizedTime = 0f) { m_State = stateNameHash; }
 
@@ -55,39 +53,29 @@ namespace UnityEngine
 
     public class ParticleSystem : Component
     {
-        bool m_Playing;
+        public void Play()
+        {
+        }
 
-        public bool isPlaying { get { return m_Playing; } }
-        public void Play() { m_Playing = true; }
-        public void Stop() { m_Playing = false; }
+        public void Stop()
+        {
+        }
     }
 
-    public class AudioClip : Object
-    {
-        public float length = 1f;
-    }
+    public class AudioClip : Object { }
 
     public class AudioSource : Behaviour
     {
         public AudioClip clip;
         public bool loop;
         public float volume = 1f;
-        bool m_Playing;
-        double m_End;
-
-        // 소리는 없고 클립 길이만큼 재생 중으로 본다
-        public bool isPlaying { get { return m_Playing && (loop || EngineLoop.s_Time < m_End); } }
 
         public void Play()
         {
-            m_Playing = true;
-            m_End = EngineLoop.s_Time + (clip != null ? clip.length : 0f);
         }
 
-        public void PlayOneShot(AudioClip oneShot, float volumeScale = 1f)
+        public void PlayOneShot(AudioClip oneShot, float volumeScale)
         {
         }
-
-        public void Stop() { m_Playing = false; }
     }
 }

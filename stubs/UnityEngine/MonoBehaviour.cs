@@ -32,10 +32,7 @@ namespace UnityEngine
             EngineLoop.s_Timed.Add(t);
         }
 
-        public void CancelInvoke() { EngineLoop.CancelInvokes(this, null); }
-        public void CancelInvoke(string methodName) { EngineLoop.CancelInvokes(this, methodName); }
-        public bool IsInvoking() { return EngineLoop.FindInvoke(this, null); }
-        public bool IsInvoking(string methodName) { return EngineLoop.FindInvoke(this, methodName); }
+        public void CancelInvoke() { EngineLoop.CancelInvokes(this); }
     }
 
     public class YieldInstruction { }
@@ -65,7 +62,7 @@ namespace UnityEngine
 
     /// <summary>
     /// The host's loop (not Unity's API): BeginLoad/EndLoad wrap a scene built in code, Frame steps
-    /// one frame of 1/60 s: Start, Update, due coroutines, due Invokes, tweens, delayed Destroys.
+    /// one frame of 1/60 s: Start, Update, due coroutines, due Invokes, tweens.
     /// </summary>
     public static class EngineLoop
     {
@@ -77,7 +74,6 @@ namespace UnityEngine
         {
             public MonoBehaviour m_Owner;
             public string m_Method;
-            public Object m_Target;
             public double m_Time;
             public bool m_Done;
         }
@@ -137,9 +133,8 @@ namespace UnityEngine
                     && (c.m_WaitFor == null || c.m_WaitFor.m_Done))
                     Step(c);
             }
-            RunTimed(true);
+            RunTimed();
             DG.Tweening.DOTween.Tick(Time.deltaTime);
-            RunTimed(false);
             s_Coroutines.RemoveAll(c => c.m_Done);
             s_Timed.RemoveAll(t => t.m_Done);
             s_Behaviours.RemoveAll(mb => mb.m_Destroyed);
@@ -329,56 +324,28 @@ namespace UnityEngine
         #endregion
 
         #region Invoke and Destroy
-        internal static void CancelInvokes(MonoBehaviour owner, string method)
+        internal static void CancelInvokes(MonoBehaviour owner)
         {
             foreach (Timed t in s_Timed)
             {
-                if (ReferenceEquals(t.m_Owner, owner) && (method == null || t.m_Method == method))
+                if (ReferenceEquals(t.m_Owner, owner))
                     t.m_Done = true;
             }
         }
 
-        internal static bool FindInvoke(MonoBehaviour owner, string method)
-        {
-            foreach (Timed t in s_Timed)
-            {
-                if (!t.m_Done && ReferenceEquals(t.m_Owner, owner) && (method == null || t.m_Method == method))
-                    return true;
-            }
-            return false;
-        }
-
-        static void RunTimed(bool invokes)
+        static void RunTimed()
         {
             foreach (Timed t in s_Timed.ToArray())
             {
-                if (t.m_Done || !ReferenceEquals(t.m_Owner, null) != invokes || s_Time + Epsilon < t.m_Time)
+                if (t.m_Done || s_Time + Epsilon < t.m_Time)
                     continue;
                 t.m_Done = true;
-                if (!invokes)
-                {
-                    Destroy(t.m_Target);
-                    continue;
-                }
                 MethodInfo m = FindMethod(t.m_Owner.GetType(), t.m_Method);
                 if (m == null)
                     Debug.LogError("Trying to Invoke method: " + t.m_Owner.GetType().Name + "." + t.m_Method + " couldn't be called.");
                 else
                     Call(t.m_Owner, m);
             }
-        }
-
-        internal static void DestroyLater(Object obj, float t)
-        {
-            if (t <= 0f)
-            {
-                Destroy(obj);
-                return;
-            }
-            Timed d = new Timed();
-            d.m_Target = obj;
-            d.m_Time = s_Time + t;
-            s_Timed.Add(d);
         }
 
         // 바로 파괴 표시: 부모에서 떼고 OnDisable, OnDestroy 후 == null
@@ -428,7 +395,7 @@ namespace UnityEngine
             if (mb != null)
             {
                 StopRoutines(mb);
-                CancelInvokes(mb, null);
+                CancelInvokes(mb);
                 if (mb.m_Live)
                 {
                     mb.m_Live = false;

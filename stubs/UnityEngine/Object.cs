@@ -19,8 +19,6 @@ namespace UnityEngine
             set { m_Name = value; }
         }
 
-        public override string ToString() { return name + " (" + GetType().Name + ")"; }
-
         // 파괴된 오브젝트는 null 과 같다
         static bool IsNull(Object o) { return ReferenceEquals(o, null) || o.m_Destroyed; }
 
@@ -34,30 +32,11 @@ namespace UnityEngine
 
         public static bool operator !=(Object a, Object b) { return !(a == b); }
 
-        public static implicit operator bool(Object o) { return !IsNull(o); }
-
         public static void Destroy(Object obj) { EngineLoop.Destroy(obj); }
-
-        public static void Destroy(Object obj, float t) { EngineLoop.DestroyLater(obj, t); }
 
         public static T Instantiate<T>(T original) where T : Object { return Clone(original, null, false); }
 
         public static T Instantiate<T>(T original, Transform parent) where T : Object { return Clone(original, parent, true); }
-
-        public static T FindObjectOfType<T>() where T : Object
-        {
-            foreach (GameObject go in EngineLoop.s_Objects)
-            {
-                if (go.m_Destroyed || !go.activeInHierarchy)
-                    continue;
-                if (go is T)
-                    return (T)(Object)go;
-                T c = go.GetComponent<T>();
-                if (c != null)
-                    return c;
-            }
-            return null;
-        }
 
         #region Instantiate
         static T Clone<T>(T original, Transform parent, bool hasParent) where T : Object
@@ -170,10 +149,6 @@ namespace UnityEngine
         internal bool m_ActiveSelf = true;
         Transform m_Transform;
 
-        public GameObject() : this("New Game Object")
-        {
-        }
-
         public GameObject(string name)
         {
             this.name = name;
@@ -233,43 +208,6 @@ namespace UnityEngine
             return default(T);
         }
 
-        public T GetComponentInChildren<T>(bool includeInactive = false)
-        {
-            if (includeInactive || activeInHierarchy)
-            {
-                T c = GetComponent<T>();
-                if (c != null)
-                    return c;
-            }
-            foreach (Transform child in m_Transform.m_Children)
-            {
-                T c = child.gameObject.GetComponentInChildren<T>(includeInactive);
-                if (c != null)
-                    return c;
-            }
-            return default(T);
-        }
-
-        public T[] GetComponentsInChildren<T>(bool includeInactive = false)
-        {
-            List<T> list = new List<T>();
-            Collect(list, includeInactive);
-            return list.ToArray();
-        }
-
-        void Collect<T>(List<T> list, bool includeInactive)
-        {
-            if (!includeInactive && !activeInHierarchy)
-                return;
-            foreach (Component c in m_Components)
-            {
-                if (c is T)
-                    list.Add((T)(object)c);
-            }
-            foreach (Transform child in m_Transform.m_Children)
-                child.gameObject.Collect(list, includeInactive);
-        }
-
         // NGUI 가 터치된 콜라이더에 보내듯이 이름으로 메시지를 보낸다
         public void SendMessage(string methodName)
         {
@@ -309,16 +247,9 @@ namespace UnityEngine
         public override string name
         {
             get { return m_GameObject.name; }
-            set { m_GameObject.name = value; }
         }
 
         public T GetComponent<T>() { return m_GameObject.GetComponent<T>(); }
-
-        public T GetComponentInChildren<T>(bool includeInactive = false) { return m_GameObject.GetComponentInChildren<T>(includeInactive); }
-
-        public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return m_GameObject.GetComponentsInChildren<T>(includeInactive); }
-
-        public void SendMessage(string methodName) { m_GameObject.SendMessage(methodName); }
     }
 
     public class Behaviour : Component
@@ -374,27 +305,11 @@ namespace UnityEngine
         public Transform parent
         {
             get { return m_Parent; }
-            set { SetParent(value, false); }
-        }
-
-        public void SetParent(Transform p)
-        {
-            SetParent(p, true);
-        }
-
-        public void SetParent(Transform p, bool worldPositionStays)
-        {
-            Vector3 pos = position;
-            Quaternion rot = rotation;
-            Vector3 scale = lossyScale;
-            Reparent(p);
-            if (worldPositionStays)
+            set
             {
-                position = pos;
-                rotation = rot;
-                m_LocalScale = ReferenceEquals(p, null) ? scale : Divide(scale, p.lossyScale);
+                Reparent(value);
+                EngineLoop.RefreshTree(gameObject);
             }
-            EngineLoop.RefreshTree(gameObject);
         }
 
         internal void Reparent(Transform p)
@@ -404,27 +319,6 @@ namespace UnityEngine
             m_Parent = p;
             if (!ReferenceEquals(p, null))
                 p.m_Children.Add(this);
-        }
-
-        public Transform Find(string n)
-        {
-            Transform t = this;
-            foreach (string part in n.Split('/'))
-            {
-                Transform found = null;
-                foreach (Transform c in t.m_Children)
-                {
-                    if (c.name == part)
-                    {
-                        found = c;
-                        break;
-                    }
-                }
-                if (found == null)
-                    return null;
-                t = found;
-            }
-            return t;
         }
 
         public Vector3 TransformPoint(Vector3 p)
