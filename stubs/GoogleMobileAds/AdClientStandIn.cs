@@ -5,7 +5,8 @@ using GoogleMobileAds.Api;
 
 namespace GoogleMobileAds.Common
 {
-    public class InterstitialClientStandIn : IInterstitialClient
+    /// <summary> What both clients share: their events, and a load that reports loaded at once </summary>
+    public class AdClientStandIn
     {
         public event EventHandler<EventArgs> OnAdLoaded;
         public event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
@@ -15,15 +16,18 @@ namespace GoogleMobileAds.Common
 
         public bool Loaded;
 
-        public void CreateInterstitialAd(string adUnitId)
-        {
-        }
-
         public void LoadAd(AdRequest request)
         {
             Loaded = true;
             if (OnAdLoaded != null)
                 OnAdLoaded(this, EventArgs.Empty);
+        }
+    }
+
+    public class InterstitialClientStandIn : AdClientStandIn, IInterstitialClient
+    {
+        public void CreateInterstitialAd(string adUnitId)
+        {
         }
 
         public bool IsLoaded()
@@ -40,15 +44,8 @@ namespace GoogleMobileAds.Common
         }
     }
 
-    public class NativeExpressAdClientStandIn : INativeExpressAdClient
+    public class NativeExpressAdClientStandIn : AdClientStandIn, INativeExpressAdClient
     {
-        public event EventHandler<EventArgs> OnAdLoaded;
-        public event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
-        public event EventHandler<EventArgs> OnAdOpening;
-        public event EventHandler<EventArgs> OnAdClosed;
-        public event EventHandler<EventArgs> OnAdLeavingApplication;
-
-        public bool Loaded;
         public bool Destroyed;
 
         public void CreateNativeExpressAdView(string adUnitId, AdSize adSize, AdPosition position)
@@ -57,13 +54,6 @@ namespace GoogleMobileAds.Common
 
         public void CreateNativeExpressAdView(string adUnitId, AdSize adSize, int x, int y)
         {
-        }
-
-        public void LoadAd(AdRequest request)
-        {
-            Loaded = true;
-            if (OnAdLoaded != null)
-                OnAdLoaded(this, EventArgs.Empty);
         }
 
         public void ShowNativeExpressAdView()
