@@ -68,7 +68,13 @@ public class StageItem : MonoBehaviour
         if (StageNumber > StageItemManager.Instance.TotalnowStage || GameManager.Instance.m_isTouch == false)
             return;
 
-        StageItemManager.Instance.stageclickchk = true;
+        // 현재 스테이지는 클리어 후 다음 스테이지로 이어간다
+        if (StageNumber == StageItemManager.Instance.TotalnowStage)
+        {
+            StageItemManager.Instance.NextStagePlay();
+            return;
+        }
+
         StageItemManager.Instance.nowplaystage = StageNumber;
         StageItemManager.Instance.nowPart = stagePart;
 

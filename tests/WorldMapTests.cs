@@ -36,10 +36,10 @@ public class WorldMapTests
         return n;
     }
 
-    /// <summary> The current stage played on from the map, then the calls its result makes. </summary>
+    /// <summary> The current stage's button touched on the map, then the calls its result makes. </summary>
     static void ClearCurrent(int stars)
     {
-        Sim.NextStagePlay();
+        Play.Type("click Stage" + (Sim.TotalnowStage + 1));
         EngineLoop.Run(0.1f);
         GameManager.Instance.newstageclear = true;
         Sim.StageSartSetting(stars);
@@ -122,6 +122,20 @@ public class WorldMapTests
         Assert.Equal(3, SecurityPlayerPrefs.GetInt("CurrentStage", -1));
         Assert.Equal(GAMESTATE.ThreeMatch, GameManager.Instance.m_CrruntUI.m_GameState);
         Assert.Equal(3, Sim.nowplaystage);
+
+        // Back on the map without a clear, an earlier stage played, then back again with the map
+        // scrolled away: the truck stays and the camera comes back to it.
+        GameManager.Instance.SetGameState(GAMESTATE.WorldMap);
+        Play.Type("click Stage1");
+        Assert.Equal(0, Sim.nowplaystage);
+        Transform cam = GameManager.Instance.WorldCamera.transform;
+        Vector3 home = cam.position;
+        cam.localPosition = new Vector3(0, 2000f, 0);
+        GameManager.Instance.SetGameState(GAMESTATE.WorldMap);
+        Assert.Equal(home, cam.position);
+        Assert.Equal(s4.transform.position.y, Sim.Character.transform.position.y, 3);
+        Assert.Equal(3, Sim.TotalnowStage);
+        Assert.Null(EngineLoop.LastException);
     }
 
     [Fact]
