@@ -38,6 +38,7 @@ public class NetWorkManager : MonoBehaviour
     public void requestGetMailList()//메일 리스트 얻기
     {
         SelreDexRest restManager = SelreDexRest.Instance;
+        restManager.OnDaeriResponse -= Ack_Result;
         restManager.OnDaeriResponse += Ack_Result;
         MailList list = new MailList();
         list.userId = m_userid;
@@ -49,6 +50,7 @@ public class NetWorkManager : MonoBehaviour
     public void requestDeleteMail(string delmailid)//메일 삭제
     {
         SelreDexRest restManager = SelreDexRest.Instance;
+        restManager.OnDaeriResponse -= Ack_Result;
         restManager.OnDaeriResponse += Ack_Result;
         Del_Mail list = new Del_Mail();
         list.mailId = delmailid;
@@ -58,6 +60,7 @@ public class NetWorkManager : MonoBehaviour
     public void requestSendMail()//보상 보내기
     {
         SelreDexRest restManager = SelreDexRest.Instance;
+        restManager.OnDaeriResponse -= Ack_Result;
         restManager.OnDaeriResponse += Ack_Result;
         Send_MailList list = new Send_MailList();
         list.senderName = "user2";
@@ -78,6 +81,7 @@ public class NetWorkManager : MonoBehaviour
 	public void requestGetCurrentTime()//현재 서버 시간 얻기
 	{
 		SelreDexRest restManager = SelreDexRest.Instance;
+		restManager.OnDaeriResponse -= onResult;
 		restManager.OnDaeriResponse += onResult;
 		_requestId = 1234;
 		restManager.post(_requestId, "getCurrentTime", "{}");
@@ -187,6 +191,7 @@ public class NetWorkManager : MonoBehaviour
     public void Req_getGooglePayLoad(int itemId ,int price)
     {
         SelreDexRest restManager = SelreDexRest.Instance;
+        restManager.OnDaeriResponse -= Ack_Result;
         restManager.OnDaeriResponse += Ack_Result;
         Req_DevPayLoad Obj = new Req_DevPayLoad();
         Obj.userId = m_userid; // @param user id
@@ -198,6 +203,7 @@ public class NetWorkManager : MonoBehaviour
     public void Req_verifyGooglePayLoad(string receipt)
     {
         SelreDexRest restManager = SelreDexRest.Instance;
+        restManager.OnDaeriResponse -= Ack_Result;
         restManager.OnDaeriResponse += Ack_Result;
         Req_Receipte obj = JsonFx.Json.JsonReader.Deserialize<Req_Receipte>(receipt);
         Req_Payload obj2 = JsonFx.Json.JsonReader.Deserialize<Req_Payload>(obj.Payload);
@@ -212,6 +218,7 @@ public class NetWorkManager : MonoBehaviour
     public void Req_confirmCoupon(string coupon)//쿠폰등록
     {
         SelreDexRest restManager = SelreDexRest.Instance;
+        restManager.OnDaeriResponse -= Ack_Result;
         restManager.OnDaeriResponse += Ack_Result;
         Req_Coupon obj = new Req_Coupon();
         obj.coupon = coupon;
@@ -222,6 +229,7 @@ public class NetWorkManager : MonoBehaviour
     public void Req_userDataBackup(string data)//정보 백업
     {
         SelreDexRest restManager = SelreDexRest.Instance;
+        restManager.OnDaeriResponse -= Ack_Result;
         restManager.OnDaeriResponse += Ack_Result;
         Req_DataBackup obj = new Req_DataBackup();
         obj.uid = Native_Brige.GetUUID();
@@ -235,6 +243,7 @@ public class NetWorkManager : MonoBehaviour
     public void Req_userDataRestore(string uuid)//정보 가져오기
     {
         SelreDexRest restManager = SelreDexRest.Instance;
+        restManager.OnDaeriResponse -= Ack_Result;
         restManager.OnDaeriResponse += Ack_Result;
         Req_DataRestore obj = new Req_DataRestore();
         obj.uid = uuid;
@@ -245,7 +254,9 @@ public class NetWorkManager : MonoBehaviour
     public void Ack_Result(int id, string resJson)
     {
         SelreDexRest restManager = SelreDexRest.Instance;
-        restManager.OnDaeriResponse -= Ack_Result;
+        // 핸들러는 하나만 붙어 있으므로, 기다리는 요청이 남아 있으면 떼지 않는다
+        if (restManager.PendingCount == 0)
+            restManager.OnDaeriResponse -= Ack_Result;
         switch ((NetWorkManager.Req_Type)id)
         {            
             case Req_Type.getGooglePlayLoad:

@@ -35,6 +35,9 @@ public class SelreDexRest : MonoBehaviour
         Instance = this;
     }
 
+    /// <summary> 아직 보내지 않은 요청 수 </summary>
+    public int PendingCount { get { return m_Requests.Count; } }
+
     public void post(int id, string method, string json)
     {
         Request req = new Request();

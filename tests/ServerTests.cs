@@ -44,6 +44,15 @@ public class ServerTests
         JArray box = (JArray)JObject.Parse(Mails("user1"))["result"];
         Assert.Equal(before + 1, box.Count);
         Assert.Equal("100000", (string)box.Last["item"]);
+
+        // two requests waiting at once: each response is taken, and once, so the mail's gold comes once
+        Play.Server.Handle("sendMail", "{\"reciverId\":\"" + device + "\",\"item\":\"{\\\"value\\\":50}\"}");
+        NetWorkManager.instance.requestSendMail();
+        NetWorkManager.instance.requestGetMailList();
+        EngineLoop.Run(0.2f);
+        Assert.Equal(gold + 150, GameManager.Instance.m_GameData.MyGold);
+        Assert.Empty(JObject.Parse(Mails(device))["result"]);
+        Assert.Equal(before + 2, ((JArray)JObject.Parse(Mails("user1"))["result"]).Count);
         Assert.Null(EngineLoop.LastException);
     }
 
@@ -81,6 +90,11 @@ public class ServerTests
             Assert.Equal(6, SecurityPlayerPrefs.GetInt("HotTimeDay", 0));
             Assert.Equal(1, SecurityPlayerPrefs.GetInt("HotTimeHour1", 0));
             Assert.Equal(0, SecurityPlayerPrefs.GetInt("HotTimeHour2", 1));
+
+            // asked again in the same session: the new day is kept, so the hour is not given twice
+            NetWorkManager.instance.requestGetCurrentTime();
+            EngineLoop.Run(0.2f);
+            Assert.False(GameManager.Instance.dailyrewardchk);
             Assert.Null(EngineLoop.LastException);
         }
         finally
