@@ -1,5 +1,5 @@
 // Stand-in for the Google Mobile Ads and Google Play Games SDKs: declarations of the types that the
-// first commit's SDK files name. No behaviour.
+// game's SDK files name. No behaviour.
 using System;
 
 namespace GoogleMobileAds.Api
@@ -58,8 +58,6 @@ namespace Com.Google.Android.Gms.Common.Api
 namespace Com.Google.Android.Gms.Games.Stats
 {
     public class PlayerStats { }
-
-    public class Stats_LoadPlayerStatsResultObject { }
 }
 
 namespace GooglePlayGames.BasicApi

@@ -3,6 +3,6 @@ namespace Com.Google.Android.Gms.Common.Api{
 	/// The constraint guarantees that every callback result exposes getStatus.
 	/// </summary>
 	public interface ResultCallback<R> where R : Result {
-		void onResult(R arg_Result_1);
+		void onResult(R result);
 	}
 }
