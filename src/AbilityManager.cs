@@ -135,13 +135,6 @@ public class AbilityManager : MonoBehaviour
         effect.LineCEffect(board.transform.position, board.IsItemExist ? board.m_Item.m_Color : ColorType.None);
         Singleton<SoundManager>.Instance.PlayEffect("line");
 
-        // These diagonal lists are not read further down; the rays themselves are built inside
-        // Shot_Dir.
-        List<Board> list_TL = board.GetBoardDir(SQR_DIR.TOPLEFT, 0);
-        List<Board> list_TR = board.GetBoardDir(SQR_DIR.TOPRIGHT, 0);
-        List<Board> list_BL = board.GetBoardDir(SQR_DIR.BOTTOMLEFT, 0);
-        List<Board> list_BR = board.GetBoardDir(SQR_DIR.BOTTOMRIGHT, 0);
-
         Shot_Dir(board[SQR_DIR.TOPLEFT], SQR_DIR.TOPLEFT);
         Shot_Dir(board[SQR_DIR.TOPRIGHT], SQR_DIR.TOPRIGHT);
         Shot_Dir(board[SQR_DIR.BOTTOMLEFT], SQR_DIR.BOTTOMLEFT);
@@ -440,7 +433,6 @@ public class AbilityManager : MonoBehaviour
     /// </summary>
     IEnumerator Co_Ability_BombBomb(Board board, int range, System.Action complete)
     {
-        Board Board_A = Item.Swap_A.m_Board;
         Board Board_B = Item.Swap_B.m_Board;
 
         // Pulled one unit toward the camera so the 2.5x-scaled piece draws over its neighbours.

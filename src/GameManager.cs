@@ -94,7 +94,7 @@ public class GameManager : MonoBehaviour {
     void Awake() {
         Instance = this;
         
-        Screen.sleepTimeout = (int) SleepTimeout.NeverSleep;
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;
         // Room for 3000 tweeners and 1000 sequences.
         DG.Tweening.DOTween.SetTweensCapacity(3000, 1000);
 

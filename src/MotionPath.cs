@@ -50,15 +50,6 @@ public class MotionPath : MonoBehaviour
         return transform.TransformPoint(Vector3.Lerp(Point(i), Point(i + 1), f));
     }
 
-    public Vector3 NormalOnNormalizedPath(float t)
-    {
-        float f;
-        int i = Segment(t, out f);
-        Vector3 dir = (Point(i + 1) - Point(i)).normalized;
-        Vector3 p = Point(i);
-        return (transform.TransformPoint(p + new Vector3(-dir.y, dir.x, 0)) - transform.TransformPoint(p)).normalized;
-    }
-
     // 트럭용 (같은 경로)
     public float GetNormalizedUVTruck(int pointIndex)
     {

@@ -149,7 +149,7 @@ public class StageItemManager : MonoBehaviour
                     // global numbering used by TotalnowStage.
                     if (j < motionPath[i].controlPoints.Length - 1)
                     {
-                        StageItem go = Instantiate(StageItem) as StageItem;
+                        StageItem go = Instantiate(StageItem);
 
                         go.theme = i;
                         go.transform.parent = part[i].transform;
@@ -445,7 +445,6 @@ public class StageItemManager : MonoBehaviour
         worldmap.transform.position = Vector3.zero;
 
         float y = Character.transform.position.y + 0.2f;
-        float y1 = Character.transform.localPosition.y;
 
 
         // For the first four stages of part 0 the camera stays at a fixed start height and does
@@ -493,7 +492,6 @@ public class StageItemManager : MonoBehaviour
             worldmap.transform.position = Vector3.zero;
 
             float y = Character.transform.position.y + 0.2f;
-            float y1 = Character.transform.localPosition.y;
 
             if (CurrentPart == 0 && CurrentStage < 4)
             {
@@ -701,7 +699,6 @@ public class StageItemManager : MonoBehaviour
         // Touch is off for the whole move and comes back on at the end. OnDisable stops this
         // coroutine, so an interrupted move does not turn touch back on.
         GameManager.Instance.m_isTouch = false;
-        float stepSize = 1f / (StageCount[CurrentPart] - 1);
         float dur = 1;
         float time = 0f;
         float tVal = 0;
@@ -742,7 +739,6 @@ public class StageItemManager : MonoBehaviour
             // time can pass dur on the last frame, so tVal can run a little past nextlength.
             tVal = currentlength + tDelta * time / dur;
             Vector3 pos = motionPath[CurrentPart].PointOnNormalizedPath(tVal);
-            Vector3 norm = motionPath[CurrentPart].NormalOnNormalizedPath(tVal);
             Character.transform.position = pos;
 
             yield return null;
