@@ -26,9 +26,9 @@ public static class PlayerPrefsX {
 	#endregion
 
 	#region << Bool >>
-	public static bool SetBool(string key, bool boolArray) {
+	public static bool SetBool(string key, bool value) {
 		try {
-			PlayerPrefs.SetString(key, boolArray.ToString());
+			PlayerPrefs.SetString(key, value.ToString());
 		}
 		catch (Exception ex) {			
 			Debug.Log(ex.ToString());
@@ -113,9 +113,9 @@ public static class PlayerPrefsX {
 	#endregion
 
 	#region << Int >>
-	public static bool SetInt(string key, int intArray) {
+	public static bool SetInt(string key, int value) {
 		try {
-			PlayerPrefs.SetString(key, intArray.ToString());
+			PlayerPrefs.SetString(key, value.ToString());
 		}
 		catch (Exception ex) {			
 			Debug.Log(ex.ToString());			
@@ -189,9 +189,9 @@ public static class PlayerPrefsX {
 	#endregion
 
 	#region << Long >>
-	public static bool SetLong(string key, long longArray) {
+	public static bool SetLong(string key, long value) {
 		try {
-			PlayerPrefs.SetString(key, longArray.ToString());
+			PlayerPrefs.SetString(key, value.ToString());
 		}
 		catch (Exception ex) {			
 			Debug.Log(ex.ToString());			
@@ -210,9 +210,9 @@ public static class PlayerPrefsX {
 	#endregion
 
 	#region << Float >>
-	public static bool SetFloat(string key, float floatArray) {
+	public static bool SetFloat(string key, float value) {
 		try {
-			PlayerPrefs.SetString(key, floatArray.ToString());
+			PlayerPrefs.SetString(key, value.ToString());
 		}
 		catch (Exception ex) {			
 			Debug.Log(ex.ToString());			
