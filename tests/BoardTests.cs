@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Issue 5: AbilityManager's clears on the board StartGame builds (9x9, cell x,y = m_ListBoard[y*9+x],
+/// AbilityManager's clears on the board StartGame builds (9x9, cell x,y = m_ListBoard[y*9+x],
 /// y down from the top). Shapes: 9 rows of 9, 'x' cleared, '.' kept, read when the clears are over
 /// and before the refill's own runs can burst.
 /// </summary>

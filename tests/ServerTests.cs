@@ -6,7 +6,7 @@ using Newtonsoft.Json.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary> The server jobs of NetWorkManager, run from the start's scene against Play.Server. </summary>
+/// <summary> The server features of NetWorkManager, run from the start's scene against Play.Server. </summary>
 public class ServerTests
 {
     static string Mails(string user)

@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Issue 4: the world map through the start's scene. Mission types (World0.json) differ between
+/// The world map through the start's scene. Mission types (World0.json) differ between
 /// neighbouring stages, so a button given its neighbour's key shows the wrong sprite.
 /// </summary>
 public class WorldMapTests
